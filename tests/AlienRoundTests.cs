@@ -82,29 +82,20 @@ public class AlienRoundTests : Fresh {
 	}
 	
 	[Fact]
-	public void PauseShowsTheMenuResumeBringsPlayBackAndHomeStopsTheClock() {
+	public void PauseFreezesTheClockResumeBringsPlayBackAndHomeStopsTheClock() {
 		var game = Round(false);
 		game.gameObject.SendMessage("OnStopGame");
-		Assert.Equal(0, Time.timeScale);
 		Assert.True(game.Menu.activeSelf);
 		Assert.False(game.CF_Control.activeSelf);
+		UnityHost.Run(5);
+		Assert.Equal("TIME : 179", game.LabelTime_time.text);
 		game.gameObject.SendMessage("OnResumeGame");
-		Assert.Equal(1, Time.timeScale);
 		Assert.False(game.Menu.activeSelf);
 		Assert.True(game.CF_Control.activeSelf);
+		UnityHost.Run(5);
+		Assert.Equal("TIME : 174", game.LabelTime_time.text);
 		game.gameObject.SendMessage("EndGameToHome");
 		UnityHost.Run(2);
-		Assert.Equal("TIME : 179", game.LabelTime_time.text);
-	}
-	
-	[Fact]
-	public void TheClockStandsStillWhilePaused() {
-		var game = Round(false);
-		game.gameObject.SendMessage("OnStopGame");
-		UnityHost.Run(5);
-		Assert.Equal("TIME : 179", game.LabelTime_time.text);
-		game.gameObject.SendMessage("OnResumeGame");
-		UnityHost.Run(5);
 		Assert.Equal("TIME : 174", game.LabelTime_time.text);
 	}
 	

@@ -15,9 +15,8 @@ namespace GooglePlayGames {
 		public Dictionary<string, double> progress = new Dictionary<string, double>();
 		public List<string> screens = new List<string>();
 		
-		public static PlayGamesPlatform Activate() {
+		public static void Activate() {
 			Social.Active = Instance;
-			return Instance;
 		}
 		
 		public ILocalUser localUser { get { return this; } }
