@@ -19,13 +19,12 @@ public static class Scenes {
 	}
 	
 	/// <summary>The alien's attack button, then the attack touches the target, and a frame runs.</summary>
-	public static GameObject Shoot(GameObject target) {
+	public static void Shoot(GameObject target) {
 		Find<AlienSimulator_Player>().Attack();
 		UnityHost.Run(0.1f);
 		GameObject attack = GameObject.Find("AttackA(Clone)");
 		UnityHost.Trigger(attack, target);
 		UnityHost.Run(0.02f);
-		return attack;
 	}
 	
 	public static void MainMenu() {
