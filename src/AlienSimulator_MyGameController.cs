@@ -237,6 +237,10 @@ public class AlienSimulator_MyGameController : MonoBehaviour {
 	/// </summary>
 	void GetScore(int temp) {
 		print("Son Teen");
+		// A kill that lands after the round has ended adds nothing to the saved score.
+		if ( isGameEnd ) {
+			return ;
+		}
 		scoreKill += temp;
 		LabelTime_score.text = "SCORE : " + scoreKill;
 	}
@@ -246,6 +250,9 @@ public class AlienSimulator_MyGameController : MonoBehaviour {
 	/// reads past it, for example "20/20".
 	/// </summary>
 	void GetKill() {
+		if ( isGameEnd ) {
+			return ;
+		}
 		nowMissionKill ++;
 		// The isGameEnd check stops a kill that lands after the time runs out from also clearing
 		// the stage.

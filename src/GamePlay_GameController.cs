@@ -36,6 +36,10 @@ public class GamePlay_GameController : MonoBehaviour {
 	
 	void FixedUpdate () {
 		CheckScore();
+	}
+	
+	// A key press lasts one frame, so it is read once per frame and not per fixed step.
+	void Update () {
 		CheckQuitGame();
 	}
 	

@@ -25,14 +25,15 @@ public class BallGameTests : Fresh {
 	[InlineData("GamePlay")]
 	public void EscapeOpensTheQuitPanelASecondQuitsAndCancelCloses(string scene) {
 		Load(scene);
+		// A press counts once whatever the fixed steps of its frame: none here, three below.
 		UnityHost.Press(KeyCode.Escape);
-		UnityHost.Run(0.02f);
+		UnityHost.Run(0.01f, 0.01f);
 		GameObject panel = GameObject.Find("QuitGameUI");
 		Assert.True(panel.GetComponent<Animation>().isPlaying);
 		GameObject.Find("GameController").SendMessage("CancelQuitGame");
 		Assert.False(panel.activeSelf);
 		UnityHost.Press(KeyCode.Escape);
-		UnityHost.Run(0.02f);
+		UnityHost.Run(0.05f, 0.05f);
 		Assert.True(panel.activeSelf);
 		Assert.False(UnityHost.Quitted);
 		UnityHost.Press(KeyCode.Escape);

@@ -19,6 +19,8 @@ namespace UnityEngine {
 		internal static List<Routine> routines = new List<Routine>();
 		internal static string pendingLevel;
 		internal static bool building;
+		/// <summary>Game time that no FixedUpdate has stepped yet; each step is 0.02 s.</summary>
+		static float fixedAhead;
 		
 		internal class Routine {
 			public MonoBehaviour owner;
@@ -42,6 +44,7 @@ namespace UnityEngine {
 			Input.key = KeyCode.None;
 			Input.acceleration = Vector3.zero;
 			pendingLevel = null;
+			fixedAhead = 0;
 		}
 		
 		/// <summary>Replaces the scene's objects, but those given to DontDestroyOnLoad, with the named
@@ -95,13 +98,17 @@ namespace UnityEngine {
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Each("Start");
-			if ( Time.timeScale > 0 ) {
+			// As in the engine, a frame holds as many fixed steps as its game time covers: several, or none.
+			float frame = Time.deltaTime;
+			for ( fixedAhead += frame; fixedAhead > 0.0199f; fixedAhead -= 0.02f ) {
+				Time.deltaTime = 0.02f;
 				Each("FixedUpdate");
 				foreach ( Rigidbody body in Scene.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null).ToList() ) {
 					body.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 					body.transform.position += body.velocity * Time.deltaTime;
 				}
 			}
+			Time.deltaTime = frame;
 			Each("Update");
 			foreach ( Routine r in routines.ToArray() ) {
 				if ( !r.owner || !r.owner.gameObject.activeInHierarchy ) {
