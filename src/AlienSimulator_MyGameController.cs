@@ -250,13 +250,13 @@ public class AlienSimulator_MyGameController : MonoBehaviour {
 	/// reads past it, for example "20/20".
 	/// </summary>
 	void GetKill() {
+		// The isGameEnd check stops a kill that lands after the round has ended, by clear or time
+		// out, from counting or clearing the stage.
 		if ( isGameEnd ) {
 			return ;
 		}
 		nowMissionKill ++;
-		// The isGameEnd check stops a kill that lands after the time runs out from also clearing
-		// the stage.
-		if ( nowMissionKill >= missionKill && !isGameEnd ) {
+		if ( nowMissionKill >= missionKill ) {
 			isGameEnd = true;
 			nowMissionKill = missionKill;
 			MissionMode_GameClear();

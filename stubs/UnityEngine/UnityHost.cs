@@ -19,7 +19,8 @@ namespace UnityEngine {
 		internal static List<Routine> routines = new List<Routine>();
 		internal static string pendingLevel;
 		internal static bool building;
-		/// <summary>Game time that no FixedUpdate has stepped yet; each step is 0.02 s.</summary>
+		const float FixedStep = 0.02f;
+		/// <summary>Game time that no FixedUpdate has stepped yet.</summary>
 		static float fixedAhead;
 		
 		internal class Routine {
@@ -100,8 +101,8 @@ namespace UnityEngine {
 			Each("Start");
 			// As in the engine, a frame holds as many fixed steps as its game time covers: several, or none.
 			float frame = Time.deltaTime;
-			for ( fixedAhead += frame; fixedAhead > 0.0199f; fixedAhead -= 0.02f ) {
-				Time.deltaTime = 0.02f;
+			for ( fixedAhead += frame; fixedAhead > FixedStep - 0.0001f; fixedAhead -= FixedStep ) {
+				Time.deltaTime = FixedStep;
 				Each("FixedUpdate");
 				foreach ( Rigidbody body in Scene.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null).ToList() ) {
 					body.velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
